@@ -16,7 +16,7 @@ public class StartSceneController : MonoBehaviour
     public int maxI = 3;
 
     public int i;
-    public string[] myTexts;
+    public Array<string> myTexts;
 
     public PlayerMovement2 player;
     public bool lastScene;
@@ -24,7 +24,7 @@ public class StartSceneController : MonoBehaviour
     {
         mainText = GameObject.Find("Text").GetComponent<Text>();
         timer = 4;
-        myTexts = new string[maxI];
+        myTexts = new Array<string>(maxI);
     }
 
     void Start()
@@ -95,7 +95,7 @@ public class StartSceneController : MonoBehaviour
               
                 // myTexts holds maxI entries, so i must stay below maxI here.
                 i++;
-            mainText.text = myTexts[i];
+            mainText.text = myTexts.Get(i);
             if (lastScene == true && i == 4)
             {
                 GameObject.FindGameObjectWithTag("Player").GetComponent<Animator>().SetBool("Die", true);
