@@ -93,7 +93,7 @@ public class StartSceneController : MonoBehaviour
                 return;
             }
               
-                // myTexts holds maxI entries, so i must stay below maxI here.
+                // Past the last line, Get gives null and the text goes blank until the next swap.
                 i++;
             mainText.text = myTexts.Get(i);
             if (lastScene == true && i == 4)
