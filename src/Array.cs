@@ -20,7 +20,7 @@ public class Array<T>
     {
         // An out-of-range index returns default(T), which is null for references, instead of
         // throwing.
-        if (index < 0 || index >= data.Length)
+        if (index < 0 || index >= count)
         {
             return default(T);
         }

@@ -20,7 +20,8 @@ public class PlayerMovement2 : MonoBehaviour
     public int maxLifes = 3;
     public int lifes = 3;
     /// <summary>
-    /// One icon per life. LifeBoost replaces this array with a larger one when lives increase.
+    /// One icon per life. Start sizes it to the carried-over lives, and LifeBoost replaces it with a
+    /// larger one when lives increase.
     /// </summary>
     public Array<GameObject> myLifes = new Array<GameObject>(3);
 
@@ -111,6 +112,7 @@ public class PlayerMovement2 : MonoBehaviour
         // Loaded before CreateLifes so the icons match the carried-over lives.
         lifes = SavePlayerStats.lives;
         maxLifes = SavePlayerStats.maxlifes;
+        myLifes = new Array<GameObject>(lifes);
 
         //Lifes
         displayTimer = GameObject.FindGameObjectWithTag("Timer").GetComponent<Timer>();
@@ -256,9 +258,15 @@ public class PlayerMovement2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // When the countdown reaches zero, scene index 0 loads.
+        // When the countdown reaches zero, the game is lost: the static stats reset as at zero
+        // lives and scene index 0 loads.
         if (displayTimer.timer <= 0)
         {
+            SavePlayerStats.running = false;
+            SavePlayerStats.lives = 3;
+            SavePlayerStats.maxlifes = 3;
+            SavePlayerStats.timer = 300f;
+            SavePlayerStats.currentLevel = 1;
             SceneManager.LoadScene(0);
         }
 
@@ -395,8 +403,8 @@ public class PlayerMovement2 : MonoBehaviour
             {
                 rb.AddForce(Vector2.up * jumpForce, ForceMode2D.Impulse);
                 jumpCount += 1;
+                jumpSound.Play();
             }
-            jumpSound.Play();
         }
 
         // Falling below y = -5 costs a life and respawns the player at deathPostion, the last
@@ -490,7 +498,7 @@ public class PlayerMovement2 : MonoBehaviour
     }
     /// <summary>
     /// Removes one life unless immortal. At zero lives, the static stats reset to 3 lives, a cap of
-    /// 3 and 300 seconds, and scene 0 loads.
+    /// 3, 300 seconds and level 1, and scene 0 loads.
     /// </summary>
     public void Death()
     {
@@ -518,6 +526,7 @@ public class PlayerMovement2 : MonoBehaviour
                 SavePlayerStats.lives = 3;
                 SavePlayerStats.maxlifes = 3;
                 SavePlayerStats.timer = 300f;
+                SavePlayerStats.currentLevel = 1;
                 dead = true;
                 deathSound.Play();
                 SceneManager.LoadScene(0);

@@ -83,7 +83,7 @@ public class StartSceneController : MonoBehaviour
         // repeating until the next fade-out.
         if (transperency < 0.01 && fadeStep == 1)
         {
-            if(i == maxI && lastScene == false)
+            if(i == maxI - 1 && lastScene == false)
             {
                 Debug.Log(i);
                 player.enabled = true;
@@ -93,7 +93,7 @@ public class StartSceneController : MonoBehaviour
                 return;
             }
               
-                // Past the last line, Get gives null and the text goes blank until the next swap.
+                // Only the ending reads past its last line, where Get gives null.
                 i++;
             mainText.text = myTexts.Get(i);
             if (lastScene == true && i == 4)

@@ -95,10 +95,10 @@ public class GameTests
         Load(2);
         SavePlayerStats.timer = 120f;
         PlayerMovement2 player = GameObject.Find("Player").GetComponent<PlayerMovement2>();
-        List<string> shown = Watch(1550);
+        List<string> shown = Watch(1150);
         Assert.False(player.enabled);
         shown.AddRange(Watch(100).Skip(1));
-        Assert.Equal(new[] { "You reached the 3th floor.", "You are starting to feel tired, but you have to keep on, BECAUSE", "YOU ARE LATE!", null }, shown);
+        Assert.Equal(new[] { "You reached the 3th floor.", "You are starting to feel tired, but you have to keep on, BECAUSE", "YOU ARE LATE!" }, shown);
         Assert.True(player.enabled);
         Assert.True(SavePlayerStats.running);
         Assert.InRange(GameObject.Find("Timer").GetComponent<Timer>().timer, 118f, 120f);
@@ -215,7 +215,7 @@ public class GameTests
     [Fact]
     public void LastLifeShowsGameOverResetsTheStatsAndLoadsTheMenu()
     {
-        PlayerMovement2 player = Play(1, 0, -6f);
+        PlayerMovement2 player = Play(2, 0, -6f);
         player.lifes = 1;
         GameOver gameOver = GameObject.Find("GameOver").GetComponent<GameOver>();
         GameObject menu = (GameObject)typeof(GameOver).GetField("gameOverMenu", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gameOver);
@@ -224,23 +224,25 @@ public class GameTests
         Assert.True(menu.activeSelf);
         Assert.Equal(1, gameOver.worldAudio.pauseCount);
         Assert.Equal(0f, Time.timeScale);
-        Assert.Equal((3, 3, 300f, false), (SavePlayerStats.lives, SavePlayerStats.maxlifes, SavePlayerStats.timer, SavePlayerStats.running));
+        Assert.Equal((3, 3, 300f, false, 1), (SavePlayerStats.lives, SavePlayerStats.maxlifes, SavePlayerStats.timer, SavePlayerStats.running, SavePlayerStats.currentLevel));
     }
 
     [Fact]
     public void WinPointCarriesTheStatsToTheNextLevelAndLevel3ToTheEnding()
     {
         PlayerMovement2 player = Play(1, 40.9f);
-        player.lifes = 2;
+        player.lifes = 4;
         player.maxLifes = 4;
         GameObject.Find("Timer").GetComponent<Timer>().timer = 100f;
         Assert.StartsWith("Level2", Game.Run("10 D"));
-        Assert.Equal((2, 4, 2, false), (SavePlayerStats.lives, SavePlayerStats.maxlifes, SavePlayerStats.currentLevel, SavePlayerStats.running));
+        Assert.Equal((4, 4, 2, false), (SavePlayerStats.lives, SavePlayerStats.maxlifes, SavePlayerStats.currentLevel, SavePlayerStats.running));
         Assert.InRange(SavePlayerStats.timer, 99f, 100f);
         Game.Run("1 S");
         Game.Run("1");
-        Assert.Equal(2, Place(0, 0).lifes);
-        Assert.Equal(2, Count("Life"));
+        Assert.Equal(4, Place(0, -6f).lifes);
+        Assert.Equal(4, Count("Life"));
+        Game.Run("1");
+        Assert.Equal(3, Count("Life"));
 
         Play(3, 40.9f);
         Assert.StartsWith("LastScene", Game.Run("10 D"));
@@ -265,12 +267,13 @@ public class GameTests
     [Fact]
     public void TimerCountsDownAndAtZeroLoadsTheMenu()
     {
-        Play(1);
+        Play(2);
         Timer timer = GameObject.Find("Timer").GetComponent<Timer>();
         timer.timer = 61.5f;
         Assert.Contains("| Time: 1:0", Game.Run("50"));
         timer.timer = 0.01f;
         Assert.StartsWith("MainMenu", Game.Run("2"));
+        Assert.Equal((3, 3, 300f, false, 1), (SavePlayerStats.lives, SavePlayerStats.maxlifes, SavePlayerStats.timer, SavePlayerStats.running, SavePlayerStats.currentLevel));
     }
 
     [Fact]
