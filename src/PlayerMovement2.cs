@@ -176,7 +176,7 @@ public class PlayerMovement2 : MonoBehaviour
         return false;
     }
 
-    bool CkeckRight()
+    bool CheckRight()
     {
         Vector2 CenterRay = new Vector2(transform.position.x - feetOffsetSides, transform.position.y - feetOffset);
         Vector2 CenterRay2 = new Vector2(transform.position.x + feetOffsetSides, transform.position.y - feetOffset);
@@ -362,7 +362,7 @@ public class PlayerMovement2 : MonoBehaviour
 
         // Against a wall, horizontal input applies only while grounded. In the air beside a wall,
         // the current velocity is left unchanged.
-        if (CheckLeft() || CkeckRight())
+        if (CheckLeft() || CheckRight())
         {
             if (OnGround())
             {
