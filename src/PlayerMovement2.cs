@@ -126,21 +126,21 @@ public class PlayerMovement2 : MonoBehaviour
     bool OnGround()
     {
         #region Collider
-        Vector2 CenterRay = new Vector2(transform.position.x - feetOffsetSides, transform.position.y - feetOffset);
-        Vector2 CenterRay2 = new Vector2(transform.position.x + feetOffsetSides, transform.position.y - feetOffset);
+        Vector2 leftFoot = new Vector2(transform.position.x - feetOffsetSides, transform.position.y - feetOffset);
+        Vector2 rightFoot = new Vector2(transform.position.x + feetOffsetSides, transform.position.y - feetOffset);
 
-        RaycastHit2D rayCheckHit = Physics2D.Raycast(CenterRay, Vector2.down, 2f, LayerMask.GetMask("Platform"));
-        RaycastHit2D rayCheckHit2 = Physics2D.Raycast(CenterRay2, Vector2.down, 2f, LayerMask.GetMask("Platform"));
+        RaycastHit2D leftHit = Physics2D.Raycast(leftFoot, Vector2.down, 2f, LayerMask.GetMask("Platform"));
+        RaycastHit2D rightHit = Physics2D.Raycast(rightFoot, Vector2.down, 2f, LayerMask.GetMask("Platform"));
 
-        Debug.DrawLine(CenterRay, CenterRay + (Vector2.down * 2f), Color.red);
-        Debug.DrawLine(CenterRay2, CenterRay2 + (Vector2.down * 2f), Color.red);
+        Debug.DrawLine(leftFoot, leftFoot + (Vector2.down * 2f), Color.red);
+        Debug.DrawLine(rightFoot, rightFoot + (Vector2.down * 2f), Color.red);
 
-        if (rayCheckHit.collider != null && rayCheckHit.distance < 0.1f)
+        if (leftHit.collider != null && leftHit.distance < 0.1f)
         {
             return true;
         }
 
-        else if (rayCheckHit2.collider != null && rayCheckHit2.distance < 0.1f)
+        else if (rightHit.collider != null && rightHit.distance < 0.1f)
         {
             return true;
         }
@@ -154,21 +154,21 @@ public class PlayerMovement2 : MonoBehaviour
     /// </summary>
     bool CheckLeft()
     {
-        Vector2 CenterRay = new Vector2(transform.position.x - feetOffsetSides, transform.position.y - feetOffset);
-        Vector2 CenterRay2 = new Vector2(transform.position.x + feetOffsetSides, transform.position.y - feetOffset);
+        Vector2 leftFoot = new Vector2(transform.position.x - feetOffsetSides, transform.position.y - feetOffset);
+        Vector2 rightFoot = new Vector2(transform.position.x + feetOffsetSides, transform.position.y - feetOffset);
 
-        RaycastHit2D rayCheckHit = Physics2D.Raycast(CenterRay, Vector2.left, 2f, LayerMask.GetMask("Platform"));
-        RaycastHit2D rayCheckHit2 = Physics2D.Raycast(CenterRay2, Vector2.left, 2f, LayerMask.GetMask("Platform"));
+        RaycastHit2D leftHit = Physics2D.Raycast(leftFoot, Vector2.left, 2f, LayerMask.GetMask("Platform"));
+        RaycastHit2D rightHit = Physics2D.Raycast(rightFoot, Vector2.left, 2f, LayerMask.GetMask("Platform"));
 
-        Debug.DrawLine(CenterRay, CenterRay + (Vector2.left * 2f), Color.red);
-        Debug.DrawLine(CenterRay2, CenterRay2 + (Vector2.left * 2f), Color.red);
+        Debug.DrawLine(leftFoot, leftFoot + (Vector2.left * 2f), Color.red);
+        Debug.DrawLine(rightFoot, rightFoot + (Vector2.left * 2f), Color.red);
 
-        if (rayCheckHit.collider != null && rayCheckHit.distance < 0.1f)
+        if (leftHit.collider != null && leftHit.distance < 0.1f)
         {
             return true;
         }
 
-        else if (rayCheckHit2.collider != null && rayCheckHit2.distance < 0.1f)
+        else if (rightHit.collider != null && rightHit.distance < 0.1f)
         {
             return true;
         }
@@ -178,21 +178,21 @@ public class PlayerMovement2 : MonoBehaviour
 
     bool CheckRight()
     {
-        Vector2 CenterRay = new Vector2(transform.position.x - feetOffsetSides, transform.position.y - feetOffset);
-        Vector2 CenterRay2 = new Vector2(transform.position.x + feetOffsetSides, transform.position.y - feetOffset);
+        Vector2 leftFoot = new Vector2(transform.position.x - feetOffsetSides, transform.position.y - feetOffset);
+        Vector2 rightFoot = new Vector2(transform.position.x + feetOffsetSides, transform.position.y - feetOffset);
 
-        RaycastHit2D rayCheckHit = Physics2D.Raycast(CenterRay, Vector2.right, 2f, LayerMask.GetMask("Platform"));
-        RaycastHit2D rayCheckHit2 = Physics2D.Raycast(CenterRay2, Vector2.right, 2f, LayerMask.GetMask("Platform"));
+        RaycastHit2D leftHit = Physics2D.Raycast(leftFoot, Vector2.right, 2f, LayerMask.GetMask("Platform"));
+        RaycastHit2D rightHit = Physics2D.Raycast(rightFoot, Vector2.right, 2f, LayerMask.GetMask("Platform"));
 
-        Debug.DrawLine(CenterRay, CenterRay + (Vector2.right * 2f), Color.red);
-        Debug.DrawLine(CenterRay2, CenterRay2 + (Vector2.right * 2f), Color.red);
+        Debug.DrawLine(leftFoot, leftFoot + (Vector2.right * 2f), Color.red);
+        Debug.DrawLine(rightFoot, rightFoot + (Vector2.right * 2f), Color.red);
 
-        if (rayCheckHit.collider != null && rayCheckHit.distance < 0.1f)
+        if (leftHit.collider != null && leftHit.distance < 0.1f)
         {
             return true;
         }
 
-        else if (rayCheckHit2.collider != null && rayCheckHit2.distance < 0.1f)
+        else if (rightHit.collider != null && rightHit.distance < 0.1f)
         {
             return true;
         }
@@ -206,21 +206,21 @@ public class PlayerMovement2 : MonoBehaviour
     bool OnEnemie()
     {
         #region Collider
-        Vector2 CenterRay = new Vector2(transform.position.x - feetOffsetSides, transform.position.y - feetOffset);
-        Vector2 CenterRay2 = new Vector2(transform.position.x + feetOffsetSides, transform.position.y - feetOffset);
+        Vector2 leftFoot = new Vector2(transform.position.x - feetOffsetSides, transform.position.y - feetOffset);
+        Vector2 rightFoot = new Vector2(transform.position.x + feetOffsetSides, transform.position.y - feetOffset);
 
-        RaycastHit2D rayCheckHit = Physics2D.Raycast(CenterRay, Vector2.down, 2f);
-        RaycastHit2D rayCheckHit2 = Physics2D.Raycast(CenterRay2, Vector2.down, 2f);
+        RaycastHit2D leftHit = Physics2D.Raycast(leftFoot, Vector2.down, 2f);
+        RaycastHit2D rightHit = Physics2D.Raycast(rightFoot, Vector2.down, 2f);
 
-        Debug.DrawLine(CenterRay, CenterRay + (Vector2.down * 2f), Color.red);
-        Debug.DrawLine(CenterRay2, CenterRay2 + (Vector2.down * 2f), Color.red);
+        Debug.DrawLine(leftFoot, leftFoot + (Vector2.down * 2f), Color.red);
+        Debug.DrawLine(rightFoot, rightFoot + (Vector2.down * 2f), Color.red);
 
-        if (rayCheckHit.collider != null && rayCheckHit.distance < 0.1f)
+        if (leftHit.collider != null && leftHit.distance < 0.1f)
         {
             return true;
         }
 
-        else if (rayCheckHit2.collider != null && rayCheckHit2.distance < 0.1f)
+        else if (rightHit.collider != null && rightHit.distance < 0.1f)
         {
             return true;
         }
@@ -232,21 +232,21 @@ public class PlayerMovement2 : MonoBehaviour
     bool Won()
     {
         #region Collider
-        Vector2 CenterRay = new Vector2(transform.position.x - feetOffsetSides, transform.position.y - feetOffset);
-        Vector2 CenterRay2 = new Vector2(transform.position.x + feetOffsetSides, transform.position.y - feetOffset);
+        Vector2 leftFoot = new Vector2(transform.position.x - feetOffsetSides, transform.position.y - feetOffset);
+        Vector2 rightFoot = new Vector2(transform.position.x + feetOffsetSides, transform.position.y - feetOffset);
 
-        RaycastHit2D rayCheckHit = Physics2D.Raycast(CenterRay, Vector2.down, 2f, LayerMask.GetMask("WinningPoint"));
-        RaycastHit2D rayCheckHit2 = Physics2D.Raycast(CenterRay2, Vector2.down, 2f, LayerMask.GetMask("WinningPoint"));
+        RaycastHit2D leftHit = Physics2D.Raycast(leftFoot, Vector2.down, 2f, LayerMask.GetMask("WinningPoint"));
+        RaycastHit2D rightHit = Physics2D.Raycast(rightFoot, Vector2.down, 2f, LayerMask.GetMask("WinningPoint"));
 
-        Debug.DrawLine(CenterRay, CenterRay + (Vector2.down * 2f), Color.red);
-        Debug.DrawLine(CenterRay2, CenterRay2 + (Vector2.down * 2f), Color.red);
+        Debug.DrawLine(leftFoot, leftFoot + (Vector2.down * 2f), Color.red);
+        Debug.DrawLine(rightFoot, rightFoot + (Vector2.down * 2f), Color.red);
 
-        if (rayCheckHit.collider != null && rayCheckHit.distance < 0.1f)
+        if (leftHit.collider != null && leftHit.distance < 0.1f)
         {
             return true;
         }
 
-        else if (rayCheckHit2.collider != null && rayCheckHit2.distance < 0.1f)
+        else if (rightHit.collider != null && rightHit.distance < 0.1f)
         {
             return true;
         }
